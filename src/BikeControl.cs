@@ -116,6 +116,7 @@ public class BikeControl : MonoBehaviour {
 			return ;
 		}
 		
+		FireButoon ();
 		StuntButoon ();
 		if (! GetComponent<AudioSource>().isPlaying) {
 			if (! game_over && ! help_bool)
@@ -526,6 +527,13 @@ public class BikeControl : MonoBehaviour {
 			}	
 		}
 	}  
+	
+	void  Score (){
+		float meeterDis = gameObject.transform.position.z / 200;
+		if (meeterDis > PlayerPrefs.GetFloat("HighScore", 0)) {
+			PlayerPrefs.SetFloat("HighScore",meeterDis);
+		}
+	}
 	
 	IEnumerator  SetGameOver (){
 		yield return new WaitForSeconds (1f);

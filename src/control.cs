@@ -23,17 +23,17 @@ public class control : MonoBehaviour
 			{
 				transform.Translate(speed * Time.deltaTime, 0, 0);
 				float new_z = 20;
-				Quaternion rotate = transform.rotation;
+				Vector3 rotate = transform.eulerAngles;
 				rotate.z = new_z;
-				transform.rotation = rotate;
+				transform.eulerAngles = rotate;
 			}
 			else if (myTouches[i].position.x <= Screen.width / 2)
 			{
 				transform.Translate(-speed * Time.deltaTime, 0, 0);
 				float new_z = -20;
-				Quaternion rotate = transform.rotation;
+				Vector3 rotate = transform.eulerAngles;
 				rotate.z = new_z;
-				transform.rotation = rotate;
+				transform.eulerAngles = rotate;
 			}
 		}
 	}
