@@ -115,6 +115,10 @@ public static class Program
 		var s = new StringBuilder("scene " + Engine.level + ":\n");
 		foreach (string drawn in Engine.drawn)
 			s.Append("  " + drawn + "\n");
+		// A scene with no GUI and no player (the bike-select backdrops) shows its objects.
+		if (player == null && Engine.drawn.Count == 0)
+			foreach (GameObject go in Engine.objects.Where(g => g.transform.parent == null))
+				s.Append("  " + go.name + " at " + go.transform.position + "\n");
 		if (player != null)
 		{
 			var bc = player.GetComponent<BikeControl>();
