@@ -253,7 +253,7 @@ namespace UnityEngine
 		public TouchPhase phase;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Stationary, Ended, Canceled }
 
 	public enum KeyCode { None, Escape }
 
