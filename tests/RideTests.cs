@@ -78,7 +78,10 @@ public class RideTests : Play
 		Do("hold 1191 572 0.2");
 		Assert.Equal(2, Bike.anim_biker.GetInteger("Hit"));
 
-		EnemyBikerAI enemy = EnemyBiker(-2, 0).GetComponent<EnemyBikerAI>();
+		EnemyBikerAI enemy = EnemyBiker(2, 0).GetComponent<EnemyBikerAI>();
+		Do("event HitEnemyLeft", "stay Enemy", "event HitEnemyLeftFalse");
+		Assert.False(enemy.game_over);
+		enemy.transform.position += new Vector3(-4, 0, 0);
 		Do("event HitEnemyRight", "stay Enemy");
 		Assert.False(enemy.game_over);
 		Do("event HitEnemyLeft", "stay Enemy");
