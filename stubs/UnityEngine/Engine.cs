@@ -128,12 +128,6 @@ namespace UnityEngine
 
 		static void Remove(Object obj)
 		{
-			if (obj is Component c)
-			{
-				c.destroyed = true;
-				c.gameObject.components.Remove(c);
-				return;
-			}
 			var root = (GameObject)obj;
 			root.transform.parentT?.children.Remove(root.transform);
 			foreach (GameObject go in root.Hierarchy())

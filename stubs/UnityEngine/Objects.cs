@@ -17,7 +17,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject root = original as GameObject ?? ((Component)original).gameObject;
+			var root = (GameObject)original;
 			var map = new Dictionary<Object, Object>();
 			foreach (GameObject go in root.Hierarchy())
 			{
@@ -42,7 +42,7 @@ namespace UnityEngine
 						b.awoken = b.started = false;
 			}
 			Engine.Add(clone);
-			return original is GameObject ? clone : map[original];
+			return clone;
 		}
 
 		// The copied fields that point inside the original point at the copies instead.
