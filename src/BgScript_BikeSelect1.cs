@@ -18,10 +18,12 @@ public class BgScript_BikeSelect1 : MonoBehaviour {
 			Vector3 tmp111 = road_[0].transform.position;
 					tmp111.x = tmp;
 					road_[0].transform.position = tmp111;
-			tmp = road_[1].transform.position.x-Time.deltaTime*speed;
-			tmp111 = road_[1].transform.position;
-					tmp111.x = tmp;
-					road_[1].transform.position = tmp111;
+			for (int k = 1; k < road_.Length; k++) {
+				tmp = road_[k].transform.position.x-Time.deltaTime*speed;
+				tmp111 = road_[k].transform.position;
+						tmp111.x = tmp;
+						road_[k].transform.position = tmp111;
+			}
 		}
 		else
 		{

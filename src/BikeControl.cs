@@ -557,6 +557,9 @@ public class BikeControl : MonoBehaviour {
 	}
 	
 	void FireDone (){
+		if (biker_.ammo_count <= 0)
+			return ;
+		biker_.ammo_count -- ;
 	  print("shoot");
 		GameObject obj = (GameObject)Instantiate (fire , new Vector3 (transform.position.x, transform.position.y +1, transform.position.z + 5), Quaternion.identity);
 	  

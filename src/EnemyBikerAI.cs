@@ -233,7 +233,9 @@ public partial class EnemyBikerAI : UnityEngine.MonoBehaviour {
             }
             else {
                 this.Ai_ = true;
-                this.game_control.en_ = "null";
+                if (this.game_control.en_.Equals(this.gameObject.name)) {
+                    this.game_control.en_ = "null";
+                }
                 this.anim.SetInteger("Hit", 0);
                 if ((this.ai_timer > 0)) {
                     this.ai_timer = (this.ai_timer - UnityEngine.Time.deltaTime);

@@ -40,6 +40,7 @@ public abstract class Play
 	{
 		Vector3 p = Player.transform.position;
 		var go = (GameObject)Object.Instantiate(prefab, new Vector3(p.x + dx, p.y, p.z + dz), Quaternion.Euler(0, -90, 0));
+		go.name += Engine.objects.Count;
 		Engine.Frame();
 		return go;
 	}

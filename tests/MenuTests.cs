@@ -120,6 +120,7 @@ public class MenuTests : Play
 		Assert.Equal(0f, rider.localPosition.x);
 		Do("hold 1000 400 1");
 		Assert.InRange(bike.transform.position.x, 3f, 5f);
+		Assert.Equal(20f, bike.transform.eulerAngles.z, 0.01f);
 		Do("hold 200 400 2");
 		Assert.InRange(bike.transform.position.x, -5f, -3f);
 	}

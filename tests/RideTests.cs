@@ -95,6 +95,9 @@ public class RideTests : Play
 	{
 		Start(1);
 		Do("tap 1211 731");
+		Assert.Null(GameObject.FindWithTag("Bullet"));
+		Do("wait 3.5", "trigger Ammo", "tap 1211 731");
+		Assert.Equal(11, Bike.biker_.ammo_count);
 		GameObject bullet = GameObject.FindWithTag("Bullet");
 		Assert.InRange(bullet.transform.position.z - Player.transform.position.z, 4f, 5.1f);
 		float z = bullet.transform.position.z;

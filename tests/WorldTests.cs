@@ -12,6 +12,7 @@ public class WorldTests : Play
 		Assert.Equal(1, side.anim.GetInteger("Hit"));
 		Assert.Equal(side.gameObject.name, side.game_control.en_);
 		EnemyBikerAI ahead = EnemyBiker(-7, 60).GetComponent<EnemyBikerAI>();
+		Assert.Equal(side.gameObject.name, side.game_control.en_);
 		Do("wait 8");
 		Assert.InRange(Speed(ahead.gameObject), ahead.norm_speed - 3, ahead.norm_speed + 3);
 		Bike.game_control.gameOver = true;
