@@ -1,7 +1,5 @@
-#pragma warning disable 1591
-
 [System.Serializable()]
-public partial class EnemyBikerAI : UnityEngine.MonoBehaviour {
+public class EnemyBikerAI : UnityEngine.MonoBehaviour {
     
     public UnityEngine.WheelCollider wheel_front;
     
@@ -360,8 +358,5 @@ public partial class EnemyBikerAI : UnityEngine.MonoBehaviour {
         this.dest_ = true;
         yield return new UnityEngine.WaitForSeconds(0.8f);
         this.gameObject.tag = "CarDestroy";
-    }
-    
-    public static void Main() {
     }
 }

@@ -1,7 +1,5 @@
-#pragma warning disable 1591
-
 [System.Serializable()]
-public partial class EnemyBikerHitAI : UnityEngine.MonoBehaviour {
+public class EnemyBikerHitAI : UnityEngine.MonoBehaviour {
     
     public bool hit_;
     
@@ -25,8 +23,5 @@ public partial class EnemyBikerHitAI : UnityEngine.MonoBehaviour {
     
     public virtual void HitEnemyRightFalse() {
         this.hit_ = false;
-    }
-    
-    public static void Main() {
     }
 }

@@ -1,7 +1,5 @@
-#pragma warning disable 1591
-
 [System.Serializable()]
-public partial class EnemySpawn : UnityEngine.MonoBehaviour {
+public class EnemySpawn : UnityEngine.MonoBehaviour {
     
     public UnityEngine.GameObject[] cars;
     
@@ -129,8 +127,5 @@ public partial class EnemySpawn : UnityEngine.MonoBehaviour {
             obj_spawn.name = (obj_spawn.name + string.Empty + this.count_);
             this.count_ = (this.count_ + 1);
         }
-    }
-    
-    public static void Main() {
     }
 }
