@@ -13,16 +13,13 @@ public class BgScript_BikeSelect1 : MonoBehaviour {
 	// Update is called once per frame
 	void  Update (){
 		if(road_[i].transform.position.x > .02f){
-			float tmp ;
-			tmp = road_[0].transform.position.x-Time.deltaTime*speed;
-			Vector3 tmp111 = road_[0].transform.position;
-					tmp111.x = tmp;
-					road_[0].transform.position = tmp111;
+			Vector3 pos = road_[0].transform.position;
+			pos.x = road_[0].transform.position.x-Time.deltaTime*speed;
+			road_[0].transform.position = pos;
 			for (int k = 1; k < road_.Length; k++) {
-				tmp = road_[k].transform.position.x-Time.deltaTime*speed;
-				tmp111 = road_[k].transform.position;
-						tmp111.x = tmp;
-						road_[k].transform.position = tmp111;
+				pos = road_[k].transform.position;
+				pos.x = road_[k].transform.position.x-Time.deltaTime*speed;
+				road_[k].transform.position = pos;
 			}
 		}
 		else
@@ -31,10 +28,9 @@ public class BgScript_BikeSelect1 : MonoBehaviour {
 				i=0;
 			else
 				i++;
-			int who = 124;
-			Vector3 tmp111 = road_[i].transform.position;
-					tmp111.x = who;
-					road_[i].transform.position = tmp111;
+			Vector3 pos = road_[i].transform.position;
+			pos.x = 124;
+			road_[i].transform.position = pos;
 			
 		}
 		

@@ -65,11 +65,9 @@ public class BikeControl : MonoBehaviour {
 	void  Start (){
 		firepow = 0 ;
 		speed_ = norm_speed ;
-		float tmp ;
-		Vector3 tmp111 = GetComponent<Rigidbody>().velocity;
-				tmp = 1.2f;
-				tmp111.z = tmp;
-				GetComponent<Rigidbody>().velocity = tmp111;
+		Vector3 velocity = GetComponent<Rigidbody>().velocity;
+		velocity.z = 1.2f;
+		GetComponent<Rigidbody>().velocity = velocity;
 		if (PlayerPrefs.GetInt("Sound", 0) == 0) {
 			cheer.Play ();
 			StartCoroutine (BikeEngine ());
@@ -327,7 +325,7 @@ public class BikeControl : MonoBehaviour {
 	}
 	
 	public static  void  AutoResize ( int screenWidth ,   int screenHeight  ){
-		Vector2 ratio = new Vector2(Screen.width /System.Single.Parse(screenWidth.ToString()), Screen.height /System.Single.Parse(screenHeight.ToString())) ;
+		Vector2 ratio = new Vector2(Screen.width / (float)screenWidth, Screen.height / (float)screenHeight) ;
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(ratio.x, ratio.y, 1.0f)) ;
 	}
 	
@@ -561,7 +559,7 @@ public class BikeControl : MonoBehaviour {
 			return ;
 		biker_.ammo_count -- ;
 	  print("shoot");
-		GameObject obj = (GameObject)Instantiate (fire , new Vector3 (transform.position.x, transform.position.y +1, transform.position.z + 5), Quaternion.identity);
+		Instantiate (fire , new Vector3 (transform.position.x, transform.position.y +1, transform.position.z + 5), Quaternion.identity);
 	  
 	}
 	
@@ -587,8 +585,7 @@ public class BikeControl : MonoBehaviour {
 		for (int i=0;i<Input.touchCount;i++){ 
 			Touch touch= Input.GetTouch(i); 
 			bool touchDetected= false; 
-			Vector2 fingerPos= default(Vector2);
-			fingerPos = touch.position;
+			Vector2 fingerPos = touch.position;
 			fingerPos.y = Screen.height - fingerPos.y;
 			if (touchZone.Contains(fingerPos)) 
 				touchDetected= true; 
@@ -649,8 +646,7 @@ public class BikeControl : MonoBehaviour {
 			Touch touch = Input.GetTouch(i);
 			bool touchDetected= false; 
 			
-			Vector2 fingerPos= default(Vector2);
-			fingerPos = touch.position;
+			Vector2 fingerPos = touch.position;
 			fingerPos.y = Screen.height - fingerPos.y;
 
 			if (StunttouchZone.Contains(fingerPos)) 

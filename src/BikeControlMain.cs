@@ -10,9 +10,8 @@ public class BikeControlMain : MonoBehaviour {
 	// Update is called once per frame
 	void  Update (){
 		
-		float temp = gameObject.transform.position.z + Time.deltaTime * 30;
-		Vector3 tmp111 = gameObject.transform.position;
-		tmp111.z = temp;
-		 gameObject.transform.position =  tmp111;
+		Vector3 pos = gameObject.transform.position;
+		pos.z = gameObject.transform.position.z + Time.deltaTime * 30;
+		gameObject.transform.position = pos;
 	}
 }

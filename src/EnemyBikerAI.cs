@@ -69,9 +69,9 @@ public class EnemyBikerAI : UnityEngine.MonoBehaviour {
         if ((UnityEngine.PlayerPrefs.GetInt("Sound", 0) == 0)) {
             this.GetComponent<UnityEngine.AudioSource>().Play();
         }
-        this.game_control = ((GameControl)(UnityEngine.GameObject.FindWithTag("GameController").GetComponent(typeof(GameControl))));
+        this.game_control = UnityEngine.GameObject.FindWithTag("GameController").GetComponent<GameControl>();
         this.player_ = UnityEngine.GameObject.FindWithTag("Player");
-        this.player_control = ((BikeControl)(this.player_.GetComponent(typeof(BikeControl))));
+        this.player_control = this.player_.GetComponent<BikeControl>();
     }
     
     public virtual void Update() {
@@ -115,9 +115,9 @@ public class EnemyBikerAI : UnityEngine.MonoBehaviour {
     }
     
     public virtual void AI() {
-        UnityEngine.RaycastHit ray_right = new UnityEngine.RaycastHit();
-        UnityEngine.RaycastHit ray_left = new UnityEngine.RaycastHit();
-        UnityEngine.RaycastHit ray_forward = new UnityEngine.RaycastHit();
+        UnityEngine.RaycastHit ray_right;
+        UnityEngine.RaycastHit ray_left;
+        UnityEngine.RaycastHit ray_forward;
         UnityEngine.Physics.Raycast(new UnityEngine.Vector3((this.transform.position.x - 1), (this.transform.position.y + 1), this.transform.position.z), UnityEngine.Vector3.left, out ray_left, 100f);
         UnityEngine.Physics.Raycast(new UnityEngine.Vector3((this.transform.position.x + 1), (this.transform.position.y + 1), this.transform.position.z), UnityEngine.Vector3.right, out ray_right, 100f);
         UnityEngine.Physics.Raycast(new UnityEngine.Vector3(this.transform.position.x, (this.transform.position.y + 1), (this.transform.position.z + 2)), UnityEngine.Vector3.forward, out ray_forward, 150f);
@@ -317,39 +317,32 @@ public class EnemyBikerAI : UnityEngine.MonoBehaviour {
     }
     
     public virtual void StraightLine() {
-        float l_z = UnityEngine.Mathf.LerpAngle(this.w_l.localEulerAngles.y, 0, (UnityEngine.Time.deltaTime * 4));
         UnityEngine.Vector3 euler = this.w_l.localEulerAngles;
-        euler.y = l_z;
+        euler.y = UnityEngine.Mathf.LerpAngle(this.w_l.localEulerAngles.y, 0, (UnityEngine.Time.deltaTime * 4));
         this.w_l.localEulerAngles = euler;
-        float r_z = UnityEngine.Mathf.LerpAngle(this.w_r.localEulerAngles.y, 0, (UnityEngine.Time.deltaTime * 4));
         UnityEngine.Vector3 euler2 = this.w_r.localEulerAngles;
-        euler2.y = r_z;
+        euler2.y = UnityEngine.Mathf.LerpAngle(this.w_r.localEulerAngles.y, 0, (UnityEngine.Time.deltaTime * 4));
         this.w_r.localEulerAngles = euler2;
-        float z = UnityEngine.Mathf.LerpAngle(this.gameObject.transform.localEulerAngles.y, -90, (UnityEngine.Time.deltaTime * 2));
         UnityEngine.Vector3 euler3 = this.gameObject.transform.localEulerAngles;
-        euler3.y = z;
+        euler3.y = UnityEngine.Mathf.LerpAngle(this.gameObject.transform.localEulerAngles.y, -90, (UnityEngine.Time.deltaTime * 2));
         this.gameObject.transform.localEulerAngles = euler3;
-        int x = 0;
         UnityEngine.Vector3 euler4 = this.gameObject.transform.eulerAngles;
-        euler4.x = x;
+        euler4.x = 0;
         this.gameObject.transform.eulerAngles = euler4;
-        int z2 = 0;
         UnityEngine.Vector3 euler5 = this.gameObject.transform.eulerAngles;
-        euler5.z = z2;
+        euler5.z = 0;
         this.gameObject.transform.eulerAngles = euler5;
     }
     
     public virtual void LineChangeleft() {
-        float z = UnityEngine.Mathf.LerpAngle(this.gameObject.transform.localEulerAngles.y, -100, UnityEngine.Time.deltaTime);
         UnityEngine.Vector3 euler = this.gameObject.transform.localEulerAngles;
-        euler.y = z;
+        euler.y = UnityEngine.Mathf.LerpAngle(this.gameObject.transform.localEulerAngles.y, -100, UnityEngine.Time.deltaTime);
         this.gameObject.transform.localEulerAngles = euler;
     }
     
     public virtual void LineChangeright() {
-        float z = UnityEngine.Mathf.LerpAngle(this.gameObject.transform.localEulerAngles.y, -80, UnityEngine.Time.deltaTime);
         UnityEngine.Vector3 euler = this.gameObject.transform.localEulerAngles;
-        euler.y = z;
+        euler.y = UnityEngine.Mathf.LerpAngle(this.gameObject.transform.localEulerAngles.y, -80, UnityEngine.Time.deltaTime);
         this.gameObject.transform.localEulerAngles = euler;
     }
     

@@ -50,9 +50,8 @@ public class EnemySpawn : UnityEngine.MonoBehaviour {
     public virtual void Update() {
         if (this.increase) {
             if ((this.transform.position.x < this.max_point)) {
-                float new_x = (this.transform.position.x + (UnityEngine.Time.deltaTime * UnityEngine.Random.Range(4, 9)));
                 UnityEngine.Vector3 pos = this.transform.position;
-                pos.x = new_x;
+                pos.x = (this.transform.position.x + (UnityEngine.Time.deltaTime * UnityEngine.Random.Range(4, 9)));
                 this.transform.position = pos;
             }
             else {
@@ -61,9 +60,8 @@ public class EnemySpawn : UnityEngine.MonoBehaviour {
         }
         else {
             if ((this.transform.position.x > this.min_point)) {
-                float new_x = (this.transform.position.x - (UnityEngine.Time.deltaTime * UnityEngine.Random.Range(0, 2)));
                 UnityEngine.Vector3 pos = this.transform.position;
-                pos.x = new_x;
+                pos.x = (this.transform.position.x - (UnityEngine.Time.deltaTime * UnityEngine.Random.Range(0, 2)));
                 this.transform.position = pos;
             }
             else {
@@ -79,9 +77,8 @@ public class EnemySpawn : UnityEngine.MonoBehaviour {
         }
         if (!this.game_control.gameOver) {
             if (this.start) {
-                float new_Z = (this.player.transform.position.z + this.distance);
                 UnityEngine.Vector3 pos = this.transform.position;
-                pos.z = new_Z;
+                pos.z = (this.player.transform.position.z + this.distance);
                 this.transform.position = pos;
             }
         }
@@ -98,18 +95,18 @@ public class EnemySpawn : UnityEngine.MonoBehaviour {
             this.index = 0;
         }
         UnityEngine.GameObject obj_spawn = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.cars[this.index], new UnityEngine.Vector3(UnityEngine.Random.Range(2, 8), 96.82f, this.gameObject.transform.position.z), UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(0, -90, 0)))));
-        obj_spawn.name = (obj_spawn.name + string.Empty + this.count_);
+        obj_spawn.name = (obj_spawn.name + this.count_);
         this.count_ = (this.count_ + 1);
         this.StartCoroutine_Auto(this.InsEnemy());
     }
     
     public virtual System.Collections.IEnumerator spawn_bos_nos() {
         UnityEngine.GameObject obj_spawn = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.bost_nos[0], new UnityEngine.Vector3(UnityEngine.Random.Range(5, 9), 96.68038f, this.gameObject.transform.position.z), UnityEngine.Quaternion.identity)));
-        obj_spawn.name = (obj_spawn.name + string.Empty + this.count_);
+        obj_spawn.name = (obj_spawn.name + this.count_);
         this.count_ = (this.count_ + 1);
         yield return new UnityEngine.WaitForSeconds(3);
         UnityEngine.GameObject obj_spawn2 = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.bost_nos[1], new UnityEngine.Vector3(UnityEngine.Random.Range(5, 9), 96.68038f, this.gameObject.transform.position.z), UnityEngine.Quaternion.identity)));
-        obj_spawn2.name = (obj_spawn2.name + string.Empty + this.count_);
+        obj_spawn2.name = (obj_spawn2.name + this.count_);
         this.count_ = (this.count_ + 1);
     }
     
@@ -124,7 +121,7 @@ public class EnemySpawn : UnityEngine.MonoBehaviour {
                 this.index2 = 0;
             }
             UnityEngine.GameObject obj_spawn = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.enemyBikes[this.index2], new UnityEngine.Vector3(UnityEngine.Random.Range(2, 8), this.gameObject.transform.position.y, this.gameObject.transform.position.z), UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(0, -90, 0)))));
-            obj_spawn.name = (obj_spawn.name + string.Empty + this.count_);
+            obj_spawn.name = (obj_spawn.name + this.count_);
             this.count_ = (this.count_ + 1);
         }
     }

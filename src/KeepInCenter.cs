@@ -12,9 +12,8 @@ public class KeepInCenter : MonoBehaviour
 	/// </summary>
 	public virtual void  LateUpdate()
 	{
-		float new_x = 0;
 		Vector3 pos = gameObject.transform.localPosition;
-		pos.x = new_x;
+		pos.x = 0;
 		gameObject.transform.localPosition = pos;
 	}
 }

@@ -16,9 +16,8 @@ public class Mountains_Distance : MonoBehaviour
 	public virtual void  Update()
 	{
 		// Only z follows the player, offset by distance; x and y stay put.
-		float new_z = player.transform.position.z + distance;
 		Vector3 pos = gameObject.transform.position;
-		pos.z = new_z;
+		pos.z = player.transform.position.z + distance;
 		gameObject.transform.position = pos;
 	}
 }

@@ -33,9 +33,8 @@ public class RoadInfinite : MonoBehaviour
 				i++;
 			}
 			
-			float new_z = road_[i].transform.position.z + inc_ * 2;
 			Vector3 pos = road_[i].transform.position;
-			pos.z = new_z;
+			pos.z = road_[i].transform.position.z + inc_ * 2;
 			road_[i].transform.position = pos;
 		}
 		

@@ -21,13 +21,11 @@ public class RoadScript_BikeSelect : MonoBehaviour
 		if (road_[i].transform.position.x > 0.02f)
 		{
 	
-			float new_x = road_[0].transform.position.x - Time.deltaTime * speed;
 			Vector3 pos = road_[0].transform.position;
-			pos.x = new_x;
+			pos.x = road_[0].transform.position.x - Time.deltaTime * speed;
 			road_[0].transform.position = pos;
-			new_x = road_[1].transform.position.x - Time.deltaTime * speed;
 			pos = road_[1].transform.position;
-			pos.x = new_x;
+			pos.x = road_[1].transform.position.x - Time.deltaTime * speed;
 			road_[1].transform.position = pos;
 			
 		}
@@ -42,9 +40,8 @@ public class RoadScript_BikeSelect : MonoBehaviour
 				i++;
 			}
 			
-			float new_x = 124;
 			Vector3 pos = road_[i].transform.position;
-			pos.x = new_x;
+			pos.x = 124;
 			road_[i].transform.position = pos;
 		}
 	}

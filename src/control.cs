@@ -22,17 +22,15 @@ public class control : MonoBehaviour
 			if (myTouches[i].position.x >= Screen.width / 2)
 			{
 				transform.Translate(speed * Time.deltaTime, 0, 0);
-				float new_z = 20;
 				Vector3 rotate = transform.eulerAngles;
-				rotate.z = new_z;
+				rotate.z = 20;
 				transform.eulerAngles = rotate;
 			}
 			else if (myTouches[i].position.x <= Screen.width / 2)
 			{
 				transform.Translate(-speed * Time.deltaTime, 0, 0);
-				float new_z = -20;
 				Vector3 rotate = transform.eulerAngles;
-				rotate.z = new_z;
+				rotate.z = -20;
 				transform.eulerAngles = rotate;
 			}
 		}

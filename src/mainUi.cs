@@ -87,7 +87,7 @@ public class MainUi : MonoBehaviour
 			
 			// Both labels show the same stored HighScore rounded to a whole number, so 1234.6
 			// shows as "1235".
-			GUI.Label(new Rect(Swidth / 2 - 144 - 75 + 400, Sheight / 2 + 150 + 30, 440f, 200f), string.Empty + PlayerPrefs.GetFloat("HighScore", (float)(0)).ToString("F0"), high_score);
+			GUI.Label(new Rect(Swidth / 2 - 144 - 75 + 400, Sheight / 2 + 150 + 30, 440f, 200f), PlayerPrefs.GetFloat("HighScore", 0).ToString("F0"), high_score);
 			
 			
 			// The button shows the current state; clicking it flips the pref and starts or stops
@@ -141,7 +141,7 @@ public class MainUi : MonoBehaviour
 			}
 			
 			
-			GUI.Label(new Rect(Swidth / 2 - 144 - 75 + 440 , Sheight / 2  + 150 + 90, 440f, 200f), string.Empty + PlayerPrefs.GetFloat("HighScore", (float)(0)).ToString("F0"), score_);
+			GUI.Label(new Rect(Swidth / 2 - 144 - 75 + 440 , Sheight / 2  + 150 + 90, 440f, 200f), PlayerPrefs.GetFloat("HighScore", 0).ToString("F0"), score_);
 			
 		}
 	}

@@ -21,9 +21,8 @@ public class path : MonoBehaviour
 		if (player.transform.position.z - transform.position.z > 200)
 		{
 			    // Set the new z-position of this road object.
-			float new_z = transform.position.z + (8373);
 			Vector3 pos = transform.position;
-			pos.z = new_z;
+			pos.z = transform.position.z + 8373;
 			transform.position = pos;
 		}
 	}
