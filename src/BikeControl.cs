@@ -114,8 +114,8 @@ public class BikeControl : MonoBehaviour {
 			return ;
 		}
 		
-		FireButoon ();
-		StuntButoon ();
+		FireButton ();
+		StuntButton ();
 		if (! GetComponent<AudioSource>().isPlaying) {
 			if (! game_over && ! help_bool)
 				GetComponent<AudioSource>().Play ();
@@ -581,7 +581,7 @@ public class BikeControl : MonoBehaviour {
 	public int lastFingerId = -1;  
 	
 	
-	public void FireButoon(){
+	public void FireButton(){
 		for (int i=0;i<Input.touchCount;i++){ 
 			Touch touch= Input.GetTouch(i); 
 			bool touchDetected= false; 
@@ -641,7 +641,7 @@ public class BikeControl : MonoBehaviour {
 	public  bool  Stunt_Btn ;
 	public  bool  Stunt_Btn_down ;
 	
-	public void StuntButoon() {
+	public void StuntButton() {
 		for (int i =0; i <Input.touchCount; i++) { 
 			Touch touch = Input.GetTouch(i);
 			bool touchDetected= false; 

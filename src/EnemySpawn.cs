@@ -34,7 +34,7 @@ public class EnemySpawn : UnityEngine.MonoBehaviour {
     private int index2;
     
     public virtual void Start() {
-        this.InvokeRepeating("sapwn_obj", 4f, this.time);
+        this.InvokeRepeating("spawn_obj", 4f, this.time);
         this.StartCoroutine_Auto(this.playerselect());
         this.max_point = 14;
         this.min_point = 10;
@@ -83,11 +83,11 @@ public class EnemySpawn : UnityEngine.MonoBehaviour {
             }
         }
         else {
-            this.CancelInvoke("sapwn_obj");
+            this.CancelInvoke("spawn_obj");
         }
     }
     
-    public virtual void sapwn_obj() {
+    public virtual void spawn_obj() {
         if ((this.index < (this.cars.Length - 1))) {
             this.index = (this.index + 1);
         }
@@ -112,8 +112,8 @@ public class EnemySpawn : UnityEngine.MonoBehaviour {
     
     public virtual System.Collections.IEnumerator InsEnemy() {
         yield return new UnityEngine.WaitForSeconds(1);
-        UnityEngine.GameObject[] count = UnityEngine.GameObject.FindGameObjectsWithTag("EnemyBike");
-        if ((count.Length < 4)) {
+        UnityEngine.GameObject[] enemy_bikes = UnityEngine.GameObject.FindGameObjectsWithTag("EnemyBike");
+        if ((enemy_bikes.Length < 4)) {
             if ((this.index2 < (this.enemyBikes.Length - 1))) {
                 this.index2 = (this.index2 + 1);
             }
