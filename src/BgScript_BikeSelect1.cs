@@ -13,11 +13,8 @@ public class BgScript_BikeSelect1 : MonoBehaviour {
 	// Update is called once per frame
 	void  Update (){
 		if(road_[i].transform.position.x > .02f){
-			Vector3 pos = road_[0].transform.position;
-			pos.x = road_[0].transform.position.x-Time.deltaTime*speed;
-			road_[0].transform.position = pos;
-			for (int k = 1; k < road_.Length; k++) {
-				pos = road_[k].transform.position;
+			for (int k = 0; k < road_.Length; k++) {
+				Vector3 pos = road_[k].transform.position;
 				pos.x = road_[k].transform.position.x-Time.deltaTime*speed;
 				road_[k].transform.position = pos;
 			}
