@@ -317,9 +317,7 @@ public class BikeControl : MonoBehaviour {
 			
 			/***Set HighScore****/
 			
-			if (meeterDis > PlayerPrefs.GetFloat("HighScore", 0)) {
-				PlayerPrefs.SetFloat("HighScore",meeterDis);
-			}
+			Score ();
 			
 		}
 	}
