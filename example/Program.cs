@@ -102,11 +102,14 @@ public static class Program
 	{
 		int frames = Frames(seconds);
 		for (int i = 0; i <= frames && !Engine.quit; i++)
-		{
-			TouchPhase phase = i == 0 ? TouchPhase.Began : i < frames ? TouchPhase.Stationary : TouchPhase.Ended;
-			Input.touches = new[] { new Touch { position = new Vector2(x, Screen.height - y), phase = phase } };
-			Engine.Frame();
-		}
+			Finger(x, y, i == 0 ? TouchPhase.Began : i < frames ? TouchPhase.Stationary : TouchPhase.Ended);
+	}
+
+	// A finger at a screen point (y from the top) for one frame; without Ended it stays down.
+	public static void Finger(float x, float y, TouchPhase phase)
+	{
+		Input.touches = new[] { new Touch { position = new Vector2(x, Screen.height - y), phase = phase } };
+		Engine.Frame();
 		Input.touches = new Touch[0];
 	}
 

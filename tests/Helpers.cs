@@ -21,14 +21,6 @@ public abstract class Play
 
 	protected static string Do(params string[] lines) => string.Concat(lines.Select(Program.Do));
 
-	// A finger at a screen point (y from the top) for one frame; without Ended it stays down.
-	protected static void Finger(float x, float y, TouchPhase phase)
-	{
-		Input.touches = new[] { new Touch { position = new Vector2(x, Screen.height - y), phase = phase } };
-		Engine.Frame();
-		Input.touches = new Touch[0];
-	}
-
 	protected static T Find<T>() where T : Component => Engine.objects.Select(g => g.GetComponent<T>()).First(c => c != null);
 	protected static bool Drawn(string text) => Engine.drawn.Any(d => d.Contains(text));
 	protected static GameObject Player => GameObject.FindWithTag("Player");

@@ -40,14 +40,14 @@ public class RideTests : Play
 	{
 		Start(1);
 		Do("wait 5", "state Nitro");
-		Finger(boostX, boostY, TouchPhase.Began);
+		Program.Finger(boostX, boostY, TouchPhase.Began);
 		Do("wait 1");
 		Assert.Equal(Bike.max_speed, Bike.speed_);
 		Assert.InRange(Bike.boost_amoutn, 39f, 41f);
 		Assert.InRange(Speed(Player), 170f, 201f);
 		Assert.True(Bike.nos_[0].active && Bike.nos_[1].active && Bike.nitros_.isPlaying);
 		Assert.Equal(4.7f, Bike.maincam.distance_set);
-		Finger(boostX, boostY, TouchPhase.Ended);
+		Program.Finger(boostX, boostY, TouchPhase.Ended);
 		Assert.Equal(Bike.norm_speed, Bike.speed_);
 		Assert.False(Bike.nos_[0].active || Bike.nitros_.isPlaying);
 		Assert.Equal(4f, Bike.maincam.distance_set);
@@ -57,13 +57,13 @@ public class RideTests : Play
 	public void StuntZoneStartsTheNextActionAndTheActionStatePays10Once()
 	{
 		Start(1);
-		Finger(stuntX, stuntY, TouchPhase.Began);
+		Program.Finger(stuntX, stuntY, TouchPhase.Began);
 		Assert.Equal(1, Bike.anim.GetInteger("special"));
-		Finger(stuntX, stuntY, TouchPhase.Ended);
+		Program.Finger(stuntX, stuntY, TouchPhase.Ended);
 		Do("state Action", "wait 0.5");
 		Assert.Equal(10, Cash);
 		Assert.True(Bike.showcash_anim10.GetComponent<Animation>().isPlaying);
-		Finger(stuntX, stuntY, TouchPhase.Began);
+		Program.Finger(stuntX, stuntY, TouchPhase.Began);
 		Assert.Equal(2, Bike.anim.GetInteger("special"));
 		Assert.Equal(10, Cash);
 	}
